@@ -28,7 +28,8 @@ namespace Router
         {
             InitializeComponent();
 
-            string[] settings = File.Exists(SettingsPath) ? File.ReadAllLines(SettingsPath) : new string[0];
+            string settingsPath = SettingsPath;
+            string[] settings = File.Exists(settingsPath) ? File.ReadAllLines(settingsPath) : new string[0];
             m_addressBox.Text = settings.Length > 1 ? settings[0] : Constants.DefaultIP;
             m_portBox.Text = settings.Length > 1 ? settings[1] : Constants.DefaultPort.ToString();
         }
