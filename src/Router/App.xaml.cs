@@ -31,10 +31,10 @@ namespace Router
             {
                 for (int i = 0; i != e.Args.Length; ++i)
                 {
-                    if (e.Args[i] == "-c")
+                    if (e.Args[i] == "-c" && i + 2 < e.Args.Length)
                     {
                         // Both values after "-c" are read, and parsing stops there, so options
-                        // after the port are ignored.
+                        // after the port are ignored. A "-c" without both values is skipped.
                         ip = e.Args[++i].ToString();
                         port = e.Args[++i];
                         break;
