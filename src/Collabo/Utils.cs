@@ -89,9 +89,8 @@ namespace Collabo
                 {
                     try
                     {
-                        // OpenWrite starts at the beginning of an existing file, so new text
-                        // overwrites old content in place rather than appending.
-                        m_fileStream = File.OpenWrite(Utils.GetSettingsPath(appname));
+                        // New text is appended after what earlier runs wrote.
+                        m_fileStream = File.Open(Utils.GetSettingsPath(appname), FileMode.Append, FileAccess.Write);
                     }
                     catch (Exception)
                     {
