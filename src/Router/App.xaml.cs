@@ -13,9 +13,9 @@ namespace Router
 
             // The current process also matches its own name, so more than one result means another
             // copy is running.
-            Process[] p1 = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
+            Process[] processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
 
-            if (p1.Length > 1)
+            if (processes.Length > 1)
             {
                 new CustomMessageBox("Router is already running.\nCheck Task Manager for any lost instances of Router").ShowDialog();
                 Shutdown();
