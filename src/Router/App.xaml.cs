@@ -35,14 +35,14 @@ namespace Router
                     {
                         // Both values after "-c" are read, and parsing stops there, so options
                         // after the port are ignored. A "-c" without both values is skipped.
-                        ip = e.Args[++i].ToString();
+                        ip = e.Args[++i];
                         port = e.Args[++i];
                         break;
                     }
 
                     if (e.Args[i] == "-start")
                     {
-                        startWindow = e.Args[i].ToString();
+                        startWindow = e.Args[i];
                     }
                 }
             }
